@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class AudioController : MonoBehaviour {
+	public static AudioController Instance = null;
+
+	private static AudioController cek;
+	public AudioClip button,back,shield;
+
+	public static AudioController Cek{get{ return cek;}}
+
+	// Use this for initialization
+	void Awake () 
+	{
+		// Instance is assigned even on a duplicate that is about to be destroyed, so Instance can
+		// point at a destroyed object while cek keeps the survivor.
+		Instance = this;
+		// The first instance survives scene loads; any later copy from a reloaded scene destroys
+		// itself.
+		if(cek != null && cek != this) 
+		{
+			Destroy(this.gameObject) ;
+			return;
+		} 
+		else 
+		{
+			cek = this;
+		}
+		DontDestroyOnLoad(this.gameObject);
+		
+	}	
+
+	public void ClickButton()
+	{
+		audio.PlayOneShot(button);
+	}
+
+	public void BackButton()
+	{
+		audio.PlayOneShot(back);
+	}
+
+	public void Shield()
+	{
+		audio.PlayOneShot(shield);
+	}
+}
