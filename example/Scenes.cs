@@ -16,7 +16,7 @@ static class Scenes {
 		Application.scenes["Level0"] = () => Level(15, Row(2, 5, 1).Concat(Row(7, 9, 1)).Concat(Row(12, 16, 1)).Concat(Row(20, 30, 1)), new float[] { 18 }, new float[] { 11.2f }, new float[] { 1.2f, 6, 10 });
 		Application.scenes["Level1"] = () => Level(20, Row(1, 15.5f, 0.5f).Concat(Row(27, 45, 1)), new float[] { 25 }, new float[] { 20 }, new float[0]);
 		Application.scenes["Level2"] = () => Level(20, Row(10, 45, 1), new float[] { 3 }, new float[] { 8 }, new float[0]);
-		Application.scenes["Level3"] = () => Level(25, Row(1, 60, 1), new float[] { 22, 40 }, new float[] { 30, 50 }, new float[0]);
+		Application.scenes["Level3"] = () => Level(25, Row(1, 60, 0.5f), new float[] { 22, 40 }, new float[] { 30, 50 }, new float[0]);
 	}
 
 	static IEnumerable<float> Row(float from, float to, float step) {
