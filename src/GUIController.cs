@@ -373,7 +373,7 @@ public class GUIController : MonoBehaviour {
 				Debug.Log(PlayerPrefs.GetInt("levelStatus"+(level+1)));
 			}
 			PlayerPrefs.Save();
-			Debug.Log("star level 1 : "+PlayerPrefs.GetInt("levelStar"+level));
+			Debug.Log("star level 1 : "+PlayerPrefs.GetInt("levelStar"+(level+1)));
 		}
 	}
 }
