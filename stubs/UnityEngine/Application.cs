@@ -82,14 +82,18 @@ namespace UnityEngine {
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider a = colliders[i], b = colliders[j];
-					long pair = (long)Math.Min(a.id, b.id) << 32 | (uint)Math.Max(a.id, b.id);
 					if (!a.Overlaps(b)) continue;
+					long pair = (long)Math.Min(a.id, b.id) << 32 | (uint)Math.Max(a.id, b.id);
 					now.Add(pair);
 					if (touching.Contains(pair)) continue;
-					foreach (MonoBehaviour script in a.gameObject.components.OfType<MonoBehaviour>().ToList()) if (script.on) script.Call("OnTriggerEnter", b);
-					foreach (MonoBehaviour script in b.gameObject.components.OfType<MonoBehaviour>().ToList()) if (script.on) script.Call("OnTriggerEnter", a);
+					Enter(a, b);
+					Enter(b, a);
 				}
 			touching = now;
+		}
+
+		static void Enter(Collider self, Collider other) {
+			foreach (MonoBehaviour script in self.gameObject.components.OfType<MonoBehaviour>().ToList()) if (script.on) script.Call("OnTriggerEnter", other);
 		}
 
 		static void Reap() {
