@@ -11,9 +11,6 @@ public class AudioController : MonoBehaviour {
 	// Use this for initialization
 	void Awake () 
 	{
-		// Instance is assigned even on a duplicate that is about to be destroyed, so Instance can
-		// point at a destroyed object while cek keeps the survivor.
-		Instance = this;
 		// The first instance survives scene loads; any later copy from a reloaded scene destroys
 		// itself.
 		if(cek != null && cek != this) 
@@ -24,6 +21,7 @@ public class AudioController : MonoBehaviour {
 		else 
 		{
 			cek = this;
+			Instance = this;
 		}
 		DontDestroyOnLoad(this.gameObject);
 		

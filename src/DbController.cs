@@ -15,7 +15,6 @@ public class DbController : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		Instance = this;
 		// Only the first copy survives; later copies from reloaded scenes destroy themselves so
 		// saved progress has a single owner.
 		if(cek != null && cek != this) 
@@ -26,6 +25,7 @@ public class DbController : MonoBehaviour {
 		else 
 		{
 			cek = this;
+			Instance = this;
 		}
 		DontDestroyOnLoad(this.gameObject);
 	}
