@@ -8,18 +8,17 @@ public class FireBall : MonoBehaviour {
 	private float fireSpeed;
 	// Use this for initialization
 	void Start () {
-		// Step per frame is fixed from the first frame's deltaTime, so later speed varies with
-		// frame rate.
-		fireSpeed = 10 * Time.deltaTime;
+		// Units per second; each frame moves it by its own deltaTime.
+		fireSpeed = 10;
 		hit = false;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		if(!hit){
-			transform.Translate(Vector3.right * fireSpeed);
-			// Re-issued every frame; the lifetime is based on the current deltaTime.
-			Destroy(gameObject, 15 * Time.deltaTime);
+			transform.Translate(Vector3.right * fireSpeed * Time.deltaTime);
+			// Re-issued every frame; the earliest call wins, so it lives a quarter second of game time.
+			Destroy(gameObject, 0.25f);
 		}
 	}
 

@@ -201,10 +201,11 @@ public class GameTests {
 		Assert.Equal(1, Time.timeScale);
 	}
 
-	// Level1: 49 burgers, a fireball from the first 25 that must be shot at trap3, then trap1.
+	// Level1: 49 burgers, a fireball from the first 25 that must be shot at trap3 (a pause while it
+	// flies loses nothing), then trap1.
 	string PlayLevel1() {
 		Open("Level1");
-		string shot = Play("wait 11.6", "tap trap3", "wait 0.3");
+		string shot = Play("wait 11.6", "tap trap3", "tap pauseBtn", "wait 1", "tap resume", "wait 0.3");
 		Assert.Contains("sound: shoot", shot);
 		Assert.Null(GameObject.Find("trap3"));
 		Assert.NotNull(GameObject.Find("trapEffect(Clone)"));
