@@ -66,10 +66,11 @@ public class _Button : MonoBehaviour {
                 Up();
             }
         }
+        // Only a coroutine started once the button is released sends the message, pressedWaitTime
+        // after the release; it clears the flag, so a release sends the message only once.
+        bool released = upEnable;
         yield return new WaitForSeconds(pressedWaitTime);
-        // The first coroutine to resume after a release sends the message and clears the flag, so
-        // a release sends the message only once.
-        if (upEnable && targetObject != null) {
+        if (released && upEnable && targetObject != null) {
             targetObject.SendMessage(messageName);
             upEnable = false;
         }
