@@ -106,9 +106,9 @@ public class GUIController : MonoBehaviour {
 				
 				// Timer
 				seconds += Time.deltaTime;
-				// Once seconds pass 59, the leftover fraction is dropped when the counter resets.
+				// Once seconds pass 59, a minute is carried and the leftover fraction kept.
 				if ((int)seconds > 59) {
-					seconds = 0f;
+					seconds -= 60f;
 					minutes += 1;
 				}
 				// Example: 3 minutes 7 seconds gives "03:07".
