@@ -13,9 +13,9 @@ public class Burger : MonoBehaviour {
 	
 	void Update () {
 		if(GUIController.instance.play && Vector3.Distance(mulutMoko.position, myTransform.position) < 0.05f && !isEat) { //get the distance between the player and the burger, if its close then the player will eat the burger
-			GameObject lob = Instantiate(burgerEffect, myTransform.position, Quaternion.identity) as GameObject;
+			GameObject effect = Instantiate(burgerEffect, myTransform.position, Quaternion.identity) as GameObject;
 			// Parented so the effect moves with the burger.
-			lob.transform.parent = myTransform;
+			effect.transform.parent = myTransform;
 			PlayerController.instance.Eat();
 			GUIController.instance.bonusCount++;
 			GUIController.instance.bonusGauge++;
