@@ -175,9 +175,9 @@ public class MapController : MonoBehaviour
 				newStar.renderer.material.mainTexture = lightStar;
 				// Runs again for every lit star, but it only ever darkens stars above n, so the
 				// result is the same.
-				for(int newLevel = 3; newLevel > DbController.levelStar[levelStat]; newLevel --)
+				for(int unlit = 3; unlit > DbController.levelStar[levelStat]; unlit --)
 				{
-					newStar = GameObject.Find("Star"+(newLevel));
+					newStar = GameObject.Find("Star"+(unlit));
 					newStar.renderer.material.mainTexture = darkStar;
 				}
 			}
