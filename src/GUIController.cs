@@ -94,7 +94,7 @@ public class GUIController : MonoBehaviour {
 				// Scaling bonus gauge
 				if (bonusGauge < 25) {
 					// Calculate size of bonus gauge
-					lineBurgerScale = (float) bonusGauge/25; 
+					lineBurgerScale = bonusGauge/25; 
 					// Scaling bonus gauge
 					gaugeBurgerTransform.localScale = new Vector3 (1, lineBurgerScale, 1);
 					// bonusGB is text for how many fire is the player get
@@ -300,7 +300,7 @@ public class GUIController : MonoBehaviour {
 		GameObject[] gameObjects = FindObjectsOfType(typeof(GameObject)) as GameObject[];
 		for(int i=0; i<gameObjects.Length; i++){
 			if(gameObjects[i].name == "burger"){
-				jumlahFood++;;
+				jumlahFood++;
 			}
 		}
 		Debug.Log(gameObjects.Length);
@@ -322,9 +322,8 @@ public class GUIController : MonoBehaviour {
 		heartScore = PlayerController.instance.heart * 250;
 
 		if(minutes > 0){
-			float waktuMenit = minutes * 60;
 			// Converts back to total seconds before comparing with gameTime.
-			seconds += waktuMenit;
+			seconds += minutes * 60;
 		}
 
 		selisihWaktu = seconds - gameTime;
