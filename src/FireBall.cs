@@ -28,7 +28,7 @@ public class FireBall : MonoBehaviour {
 			// The effect is parented under the object named "Trap", which must exist in the scene
 			// or Find returns null.
 			GameObject trapClone = Instantiate(trapEffect, other.transform.position,  Quaternion.identity) as GameObject; // Instantiate effect for hit
-			trapClone.gameObject.transform.parent = GameObject.Find("Trap").transform; // Parenting effect to trap
+			trapClone.transform.parent = GameObject.Find("Trap").transform; // Parenting effect to trap
 
 			hit = true;
 			Destroy(other.gameObject);
